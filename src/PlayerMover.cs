@@ -1,0 +1,108 @@
+using UnityEngine;
+
+public class CharacterMover : MonoBehaviour {
+
+	public float floatHeight;
+
+	public float groundedMoveSpeed;
+	public float airForce;
+
+	public Rigidbody2D body;
+	public LayerMask groundLayers;
+
+	private float curJumpCook;
+	public float maxJumpCookTime;
+	public float jumpBoost;
+	public float turboJumpDelay;
+	private float lastJumpTime;
+
+	private Vector2 lastFlower;
+
+	private bool forcefieldActive = true;
+
+	public float minY = -200;
+
+	void FixedUpdate()
+	{
+
+		float groundedness = 0;
+		RaycastHit2D groundCheck = Physics2D.Raycast(transform.position, -Vector2.up, floatHeight * 2,groundLayers);
+		if(groundCheck)
+		{
+			body.gravityScale = Mathf.Lerp(-1,1,groundCheck.fraction);
+			groundedness = 1-groundCheck.fraction;
+		}
+		else
+		{
+			body.gravityScale = 1;
+		}
+
+		if(!forcefieldActive)
+		{
+			groundedness = 0;
+			body.gravityScale = 1;
+		}
+
+		body.AddForce(new Vector2(Input.GetAxis("Horizontal") * airForce,0) * Mathf.InverseLerp(.5f,0,groundedness));
+
+		Vector2 speedVect = body.velocity;
+		if(speedVect.magnitude < groundedMoveSpeed)
+		{
+			speedVect.x = Input.GetAxis("Horizontal") * groundedMoveSpeed * (1-(curJumpCook / (maxJumpCookTime*2)));
+
+			speedVect = Vector2.Lerp(body.velocity, speedVect,groundedness);
+			body.velocity = speedVect;
+		}
+
+
+
+		if(forcefieldActive && Input.GetButtonDown("Jump"))
+		{
+			forcefieldActive = false;
+
+			body.gravityScale = -1;
+			body.velocity = Vector2.zero;
+			body.AddForce(new Vector2(Input.GetAxis("Horizontal") * jumpBoost / 2, jumpBoost));
+		}
+		
+		if(Input.GetButton("Jump"))
+		{
+			forcefieldActive = false;
+		}
+		
+		if(Input.GetButtonUp("Jump") && Physics2D.Raycast(transform.position,-Vector2.up,floatHeight/2,groundLayers))
+		{
+			forcefieldActive = true;
+		}
+
+		if(transform.position.y < minY)
+		{
+			transform.position = lastFlower;
+			body.velocity = Vector2.zero;
+		}
+
+
+	}
+
+	public void SetLastFlower(Vector2 positon)
+	{
+		lastFlower = positon;
+	}
+
+	void Start()
+	{
+		lastFlower = transform.position;
+	}
+
+	void OnCollisionEnter2D(Collision2D coll)
+	{
+	
+		if(Physics2D.Raycast(transform.position,-Vector2.up,floatHeight/2,groundLayers))
+		{
+			forcefieldActive = true;
+		}
+
+
+	}
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class RemoteTriggered : MonoBehaviour
+{
+	public abstract void Activate(Transform playerTarget);
+}
