@@ -136,7 +136,12 @@ namespace UnityEngine
 					BoxCollider2D a = boxes[i], b = boxes[j];
 					Vector2 min = new Vector2(System.MathF.Max(a.min.x, b.min.x), System.MathF.Max(a.min.y, b.min.y));
 					Vector2 max = new Vector2(System.MathF.Min(a.max.x, b.max.x), System.MathF.Min(a.max.y, b.max.y));
-					if (!a || !b || !a.GetComponent<Rigidbody2D>() && !b.GetComponent<Rigidbody2D>() || min.x >= max.x || min.y >= max.y || !touching.Add((a, b)) || Engine.touching.Contains((a, b)))
+					if (!a || !b || !a.GetComponent<Rigidbody2D>() && !b.GetComponent<Rigidbody2D>() || min.x >= max.x || min.y >= max.y)
+					{
+						continue;
+					}
+					touching.Add((a, b));
+					if (Engine.touching.Contains((a, b)))
 					{
 						continue;
 					}
