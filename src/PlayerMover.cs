@@ -19,8 +19,18 @@ public class CharacterMover : MonoBehaviour {
 	private Vector2 lastFlower;
 
 	private bool forcefieldActive = true;
+	private bool jumpPressed;
+	private bool jumpHeld;
+	private bool jumpReleased;
 
 	public float minY = -200;
+
+	void Update()
+	{
+		jumpPressed |= Input.GetButtonDown("Jump");
+		jumpHeld = Input.GetButton("Jump");
+		jumpReleased |= Input.GetButtonUp("Jump");
+	}
 
 	void FixedUpdate()
 	{
@@ -56,7 +66,7 @@ public class CharacterMover : MonoBehaviour {
 
 
 
-		if(forcefieldActive && Input.GetButtonDown("Jump"))
+		if(forcefieldActive && jumpPressed)
 		{
 			forcefieldActive = false;
 
@@ -65,15 +75,17 @@ public class CharacterMover : MonoBehaviour {
 			body.AddForce(new Vector2(Input.GetAxis("Horizontal") * jumpBoost / 2, jumpBoost));
 		}
 		
-		if(Input.GetButton("Jump"))
+		if(jumpHeld)
 		{
 			forcefieldActive = false;
 		}
 		
-		if(Input.GetButtonUp("Jump") && Physics2D.Raycast(transform.position,-Vector2.up,floatHeight/2,groundLayers))
+		if(jumpReleased && Physics2D.Raycast(transform.position,-Vector2.up,floatHeight/2,groundLayers))
 		{
 			forcefieldActive = true;
 		}
+		jumpPressed = false;
+		jumpReleased = false;
 
 		if(transform.position.y < minY)
 		{

@@ -37,8 +37,8 @@ public static class Scenes
 		};
 		CameraRig();
 
-		var look = Make("Player", 0, 0).AddComponent<MeshRenderer>();
-		var player = Make("Spectrite", 0, 1.5f, look);
+		var player = Make("Spectrite", 0, 1.5f, Make("Player", 0, 0).transform);
+		var look = Make("Look", 0, 1.5f, player.transform).AddComponent<MeshRenderer>();
 		player.tag = "Player";
 		Box(player, 1, 1, false);
 		var body = player.AddComponent<Rigidbody2D>();

@@ -103,6 +103,7 @@ public class GameTests
 		Click("New");
 		Engine.Step(50, "right");
 		Assert.InRange(Player.transform.position.x, 3, 5);
+		Assert.Equal(Player.transform.position.x, Find<Transform>("Look").position.x);
 		Assert.Equal(1.5f, Player.transform.position.y, 2);
 		Engine.Step(20, "jump");
 		Assert.True(Player.transform.position.y > 2.5f);
@@ -180,7 +181,7 @@ public class GameTests
 		Engine.Step(50);
 		Assert.Equal(new Color(0, 0, 0.2f / 3), Tint("Ground", "_Color"));
 		Assert.Equal(Player.transform.position.x / 30, Tint("Background", "_Color").a, 3);
-		Assert.Equal(1 - Collector.GetA(), Tint("Player", "_Rim").r, 3);
+		Assert.Equal(1 - Collector.GetA(), Tint("Look", "_Rim").r, 3);
 	}
 
 	[Fact]
@@ -213,7 +214,7 @@ public class GameTests
 		Click("New");
 		Walk(37.1f);
 		Assert.Equal(0.2f, PlayerPrefs.GetFloat("c"), 3);
-		Assert.False(Find<Renderer>("Player").enabled);
+		Assert.False(Find<Renderer>("Look").enabled);
 		Engine.Step(55);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
