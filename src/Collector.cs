@@ -6,8 +6,8 @@ public class Collector : MonoBehaviour
 	private float smoothingRate = 1;
 
 	private float a, b, c;
-	private float tempA, tempB, tempC;
-	private float ta,tb,tc,total;
+	private float smoothedA, smoothedB, smoothedC;
+	private float aggregateA,aggregateB,aggregateC,total;
 	
 	public float GetTotal()
 	{
@@ -16,15 +16,15 @@ public class Collector : MonoBehaviour
 	
 	public float GetA()
 	{
-		return (tempA);
+		return (smoothedA);
 	}
 	public float GetB()
 	{
-		return (tempB);
+		return (smoothedB);
 	}
 	public float GetC()
 	{
-		return (tempC);
+		return (smoothedC);
 	}
 	
 	public float GetPercentA()
@@ -59,38 +59,38 @@ public class Collector : MonoBehaviour
 	
 	public float GetAggregateA()
 	{
-		return ta / 3;
+		return aggregateA / 3;
 	}
 	
 	public float GetAggregateB()
 	{
-		return tb / 3;
+		return aggregateB / 3;
 	}
 	
 	public float GetAggregateC()
 	{
-		return tc / 3;
+		return aggregateC / 3;
 	}
 	
 	void FixedUpdate()
 	{
-		tempA = Mathf.Lerp(tempA,a,Time.fixedDeltaTime * smoothingRate);
-		tempB = Mathf.Lerp(tempB,b,Time.fixedDeltaTime * smoothingRate);
-		tempC = Mathf.Lerp(tempC,c,Time.fixedDeltaTime * smoothingRate);
+		smoothedA = Mathf.Lerp(smoothedA,a,Time.fixedDeltaTime * smoothingRate);
+		smoothedB = Mathf.Lerp(smoothedB,b,Time.fixedDeltaTime * smoothingRate);
+		smoothedC = Mathf.Lerp(smoothedC,c,Time.fixedDeltaTime * smoothingRate);
 	}
 
 	void Start()
 	{
-		ta = PlayerPrefs.GetFloat("a");
-		tb = PlayerPrefs.GetFloat("b");
-		tc = PlayerPrefs.GetFloat("c");
+		aggregateA = PlayerPrefs.GetFloat("a");
+		aggregateB = PlayerPrefs.GetFloat("b");
+		aggregateC = PlayerPrefs.GetFloat("c");
 	}
 
 	public void SendData()
 	{
-		PlayerPrefs.SetFloat("a",ta);
-		PlayerPrefs.SetFloat("b",tb);
-		PlayerPrefs.SetFloat("c",tc);
+		PlayerPrefs.SetFloat("a",aggregateA);
+		PlayerPrefs.SetFloat("b",aggregateB);
+		PlayerPrefs.SetFloat("c",aggregateC);
 	}
 	
 	public void Collect(Colour fruitColour)
@@ -108,21 +108,21 @@ public class Collector : MonoBehaviour
 		if(fruitColour == Colour.A)
 		{
 			a += colourThreshold;
-			ta += colourThreshold;
+			aggregateA += colourThreshold;
 			Debug.Log("A");
 		}
 		
 		if(fruitColour == Colour.B)
 		{
 			b += colourThreshold;
-			tb += colourThreshold;
+			aggregateB += colourThreshold;
 			Debug.Log("B");
 		}
 		
 		if(fruitColour == Colour.C)
 		{
 			c += colourThreshold;
-			tc += colourThreshold;
+			aggregateC += colourThreshold;
 			
 		
 			Debug.Log("C!");
