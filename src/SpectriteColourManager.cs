@@ -11,42 +11,42 @@ public class SpectriteColourManager : MonoBehaviour
         float C = collector.GetC();
         float A = collector.GetA();
 
-        Color PColour = Color.white;
-        Color sColour = Color.white;
-        Color pColour = Color.white;
+        Color rimColour = Color.white;
+        Color bottomColour = Color.white;
+        Color topColour = Color.white;
 
         if (B > C)
         {
             if (A > B)
             {
-                PColour = Color.Lerp(Color.white, Color.blue, A);
-                sColour.g = 0f;
-                pColour.g = collector.GetPercentC();
-                sColour.r = pColour.g;
-                pColour.r = sColour.r + collector.GetPercentB();
-                sColour.b = pColour.r;
-                pColour.b = sColour.b + collector.GetPercentA();
+                rimColour = Color.Lerp(Color.white, Color.blue, A);
+                bottomColour.g = 0f;
+                topColour.g = collector.GetPercentC();
+                bottomColour.r = topColour.g;
+                topColour.r = bottomColour.r + collector.GetPercentB();
+                bottomColour.b = topColour.r;
+                topColour.b = bottomColour.b + collector.GetPercentA();
             }
             else
             {
-                PColour = Color.Lerp(Color.white, Color.red, B);
+                rimColour = Color.Lerp(Color.white, Color.red, B);
                 if (A > C)
                 {
-                    sColour.g = 0f;
-                    pColour.g = collector.GetPercentC();
-                    sColour.b = pColour.g;
-                    pColour.b = sColour.b + collector.GetPercentA();
-                    sColour.r = pColour.b;
-                    pColour.r = sColour.r + collector.GetPercentB();
+                    bottomColour.g = 0f;
+                    topColour.g = collector.GetPercentC();
+                    bottomColour.b = topColour.g;
+                    topColour.b = bottomColour.b + collector.GetPercentA();
+                    bottomColour.r = topColour.b;
+                    topColour.r = bottomColour.r + collector.GetPercentB();
                 }
                 else
                 {
-                    sColour.b = 0f;
-                    pColour.b = collector.GetPercentA();
-                    sColour.g = pColour.b;
-                    pColour.g = sColour.g + collector.GetPercentC();
-                    sColour.r = pColour.g;
-                    pColour.r = sColour.r + collector.GetPercentB();
+                    bottomColour.b = 0f;
+                    topColour.b = collector.GetPercentA();
+                    bottomColour.g = topColour.b;
+                    topColour.g = bottomColour.g + collector.GetPercentC();
+                    bottomColour.r = topColour.g;
+                    topColour.r = bottomColour.r + collector.GetPercentB();
                 }
             }
         }
@@ -54,40 +54,40 @@ public class SpectriteColourManager : MonoBehaviour
         {
             if (A > C)
             {
-                PColour = Color.Lerp(Color.white, Color.blue, A);
-                sColour.r = 0f;
-                pColour.r = collector.GetPercentB();
-                sColour.g = pColour.r;
-                pColour.g = sColour.g + collector.GetPercentC();
-                sColour.b = pColour.g;
-                pColour.b = sColour.b + collector.GetPercentA();
+                rimColour = Color.Lerp(Color.white, Color.blue, A);
+                bottomColour.r = 0f;
+                topColour.r = collector.GetPercentB();
+                bottomColour.g = topColour.r;
+                topColour.g = bottomColour.g + collector.GetPercentC();
+                bottomColour.b = topColour.g;
+                topColour.b = bottomColour.b + collector.GetPercentA();
             }
             else
             {
-                PColour = Color.Lerp(Color.white, Color.green, C);
+                rimColour = Color.Lerp(Color.white, Color.green, C);
                 if (A > B)
                 {
-                    sColour.r = 0f;
-                    pColour.r = collector.GetPercentB();
-                    sColour.b = pColour.r;
-                    pColour.b = sColour.b + collector.GetPercentA();
-                    sColour.g = pColour.b;
-                    pColour.g = sColour.g + collector.GetPercentC();
+                    bottomColour.r = 0f;
+                    topColour.r = collector.GetPercentB();
+                    bottomColour.b = topColour.r;
+                    topColour.b = bottomColour.b + collector.GetPercentA();
+                    bottomColour.g = topColour.b;
+                    topColour.g = bottomColour.g + collector.GetPercentC();
                 }
                 else
                 {
-                    sColour.b = 0f;
-                    pColour.b = collector.GetPercentA();
-                    sColour.r = pColour.b;
-                    pColour.r = sColour.r + collector.GetPercentB();
-                    sColour.g = pColour.r;
-                    pColour.g = sColour.g + collector.GetPercentC();
+                    bottomColour.b = 0f;
+                    topColour.b = collector.GetPercentA();
+                    bottomColour.r = topColour.b;
+                    topColour.r = bottomColour.r + collector.GetPercentB();
+                    bottomColour.g = topColour.r;
+                    topColour.g = bottomColour.g + collector.GetPercentC();
                 }
             }
         }
-        render.material.SetColor("_Rim", PColour);
-        render.material.SetColor("_Bottom", sColour);
-        render.material.SetColor("_Top", pColour);
+        render.material.SetColor("_Rim", rimColour);
+        render.material.SetColor("_Bottom", bottomColour);
+        render.material.SetColor("_Top", topColour);
     }
 }
 public enum Colour { A, B, C};
