@@ -80,7 +80,7 @@ public class Menu : MonoBehaviour {
 			if(GUI.Button(new Rect(Screen.width / 2 + xOffset,
 			                   Screen.height / 2 + yOffset,
 			                   200,
-			                   50)
+			                   height)
 			              , "New"))
 			{
 				PlayerPrefs.SetFloat("a",0);
@@ -98,7 +98,7 @@ public class Menu : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width / 2 + xOffset,
 				                       Screen.height / 2 + yOffset,
 				                       200,
-				                       50)
+				                       height)
 				              , "Continue"))
 				{
 					Application.LoadLevel(currentLevel);
@@ -110,7 +110,7 @@ public class Menu : MonoBehaviour {
 			if(GUI.Button(new Rect(Screen.width / 2 + xOffset,
 			                       Screen.height / 2 + yOffset,
 			                       200,
-			                       50)
+			                       height)
 			              , "Credits"))
 			{
 				credits = true;
